@@ -57,7 +57,7 @@ namespace SOLTATRO
             string firmwareVer = null;
             // The three reset buttons differ only in the action passed. On success the device's
             // version text is shown.
-            int ret = _readerObj.Reset(MTKF31ResetAction.NoAction, out firmwareVer);
+            int ret = _readerObj.Reset(MTKF31ResetAction.NoAction, ref firmwareVer);
             if (ret == 0)
                 MessageBox.Show(firmwareVer, "Firmware Version", MessageBoxButtons.OK, MessageBoxIcon.Information);
             else
@@ -67,7 +67,7 @@ namespace SOLTATRO
         private void btnF31ResetEject_Click(object sender, EventArgs e)
         {
             string firmwareVer = null;
-            int ret = _readerObj.Reset(MTKF31ResetAction.Eject, out firmwareVer);
+            int ret = _readerObj.Reset(MTKF31ResetAction.Eject, ref firmwareVer);
             if (ret == 0)
                 MessageBox.Show(firmwareVer, "Firmware Version", MessageBoxButtons.OK, MessageBoxIcon.Information);
             else
@@ -78,7 +78,7 @@ namespace SOLTATRO
         {
 
             string firmwareVer = null;
-            int ret = _readerObj.Reset(MTKF31ResetAction.Retain, out firmwareVer);
+            int ret = _readerObj.Reset(MTKF31ResetAction.Retain, ref firmwareVer);
             if (ret == 0)
                 MessageBox.Show(firmwareVer, "Firmware Version", MessageBoxButtons.OK, MessageBoxIcon.Information);
             else
@@ -88,7 +88,7 @@ namespace SOLTATRO
         private void btnF31Status_Click(object sender, EventArgs e)
         {
             MTKF31Status status = MTKF31Status.Unknown;
-            int ret = _readerObj.GetStatus(out status);
+            int ret = _readerObj.GetStatus(ref status);
             if (ret != 0)
                 ReportF31Error(ret);
             else
@@ -146,7 +146,7 @@ namespace SOLTATRO
         {
             bool hasICC = false;
             byte[] atr = null;
-            int ret = _readerObj.ICCPowerOn(out hasICC, out atr);
+            int ret = _readerObj.ICCPowerOn(ref hasICC, ref atr);
             if (ret != 0)
                 ReportF31Error(ret);
             else
@@ -172,7 +172,7 @@ namespace SOLTATRO
             string APDUCommand = txtF31APDUCommand.Text.Replace(" ", "");
             byte[] cmdBytes = StringToByteArray(APDUCommand);
             byte[] rspBytes = null;
-            int ret = _readerObj.ICCTransmitT0(cmdBytes, out rspBytes);
+            int ret = _readerObj.ICCTransmitT0(cmdBytes, ref rspBytes);
             if (ret != 0)
                 ReportF31Error(ret);
             else
@@ -231,7 +231,7 @@ namespace SOLTATRO
             bool hasRF = false;
             byte[] atqa = null;
             // The ATR box is reused here to show the ATQA bytes of the contactless card.
-            int ret = _readerObj.RFActivate(out hasRF, out atqa);
+            int ret = _readerObj.RFActivate(ref hasRF, ref atqa);
             if (ret != 0)
                 ReportF31Error(ret);
             else
@@ -248,7 +248,7 @@ namespace SOLTATRO
             byte[] rspBytes = null;
             // The input is handled the same way as the contact transmit, but sent to the
             // contactless card.
-            int ret = _readerObj.RFTransmitTypeA(cmdBytes, out rspBytes);
+            int ret = _readerObj.RFTransmitTypeA(cmdBytes, ref rspBytes);
             if (ret != 0)
                 ReportF31Error(ret);
             else

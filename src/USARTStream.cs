@@ -6,8 +6,9 @@ using System.IO.Ports;
 namespace SOLTATRO
 {
     /// <summary>
-    /// Bytes from the port's receive event are appended to _recvBuf. Read consumes them from
-    /// _readPos forward. Only DiscardIOBuffers empties the list.
+    /// Bytes from the port's receive event, or taken by WaitBytesAvailable where that event does
+    /// not fire (Mono), are appended to _recvBuf. Read consumes them from _readPos forward. Only
+    /// DiscardIOBuffers empties the list.
     /// </summary>
     class USARTStream
     {
@@ -48,6 +49,8 @@ namespace SOLTATRO
             stopWatch.Start();
             while (_recvBuf.Count - _readPos < n)
             {
+                if(_port.BytesToRead > 0)
+                    DataReceivedEventHandler(_port, null);
                 if(stopWatch.ElapsedMilliseconds > timeout)
                 {
                     stopWatch.Stop();
@@ -86,12 +89,15 @@ namespace SOLTATRO
 
         private void DataReceivedEventHandler(object sender, SerialDataReceivedEventArgs e)
         {
-            SerialPort port = (SerialPort)sender;
-            // Takes only what the driver holds right now. Later bytes arrive in another event.
-            int received_byte_count = port.BytesToRead;
-            byte[] receivedByteArr = new byte[received_byte_count];
-            port.Read(receivedByteArr, 0, received_byte_count);
-            _recvBuf.AddRange(receivedByteArr);
+            lock (_recvBuf)
+            {
+                SerialPort port = (SerialPort)sender;
+                // Takes only what the driver holds right now. Later bytes arrive in another event.
+                int received_byte_count = port.BytesToRead;
+                byte[] receivedByteArr = new byte[received_byte_count];
+                port.Read(receivedByteArr, 0, received_byte_count);
+                _recvBuf.AddRange(receivedByteArr);
+            }
         }
 
         private SerialPort _port = new SerialPort();
