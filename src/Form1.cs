@@ -196,6 +196,8 @@ namespace SOLTATRO
             btnF31ResetEject.Enabled = connected;
             btnF31ResetRetain.Enabled = connected;
             btnF31Status.Enabled = connected;
+            btnF31EnableInsertion.Enabled = connected;
+            button1.Enabled = connected;
             
             btnF31Dispense.Enabled = connected;
             btnF31Eject.Enabled = connected;
