@@ -36,7 +36,7 @@ namespace SOLTATRO
 
         private void btnF31Connect_Click(object sender, EventArgs e)
         {
-            string portName = cboF31Ports.SelectedItem.ToString();
+            string portName = cboF31Ports.SelectedItem?.ToString();
             int ret = _readerObj.Connect(portName, 0/*baudrate*/);
             // Every device call returns zero on success. Any other value is a code passed to
             // ReportF31Error.
@@ -170,6 +170,11 @@ namespace SOLTATRO
             // Spaces are removed so "00 A4" style input works. What remains must be an even count
             // of hex digits.
             string APDUCommand = txtF31APDUCommand.Text.Replace(" ", "");
+            if (APDUCommand.Length % 2 != 0 || !APDUCommand.All(Uri.IsHexDigit))
+            {
+                MessageBox.Show("Enter an even count of hex digits", "C-APDU", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             byte[] cmdBytes = StringToByteArray(APDUCommand);
             byte[] rspBytes = null;
             int ret = _readerObj.ICCTransmitT0(cmdBytes, ref rspBytes);
@@ -246,6 +251,11 @@ namespace SOLTATRO
         private void btnF31RFTransmit_Click(object sender, EventArgs e)
         {
             string APDUCommand = txtF31APDUCommand.Text.Replace(" ", "");
+            if (APDUCommand.Length % 2 != 0 || !APDUCommand.All(Uri.IsHexDigit))
+            {
+                MessageBox.Show("Enter an even count of hex digits", "C-APDU", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             byte[] cmdBytes = StringToByteArray(APDUCommand);
             byte[] rspBytes = null;
             // The input is handled the same way as the contact transmit, but sent to the

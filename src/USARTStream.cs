@@ -8,7 +8,7 @@ namespace SOLTATRO
     /// <summary>
     /// Bytes from the port's receive event, or taken by WaitBytesAvailable where that event does
     /// not fire (Mono), are appended to _recvBuf. Read consumes them from _readPos forward. Only
-    /// DiscardIOBuffers empties the list.
+    /// Open and DiscardIOBuffers empty the list. Every change to it is made under its lock.
     /// </summary>
     class USARTStream
     {
@@ -18,14 +18,18 @@ namespace SOLTATRO
         public void Open(string portName, int baudRate)
         {
             _port.PortName = portName;
-            _port.BaudRate = 9600;
+            _port.BaudRate = baudRate;
             _port.Parity = Parity.None;
             _port.StopBits = StopBits.One;
             _port.Open();
             // The handler runs on a SerialPort worker thread, not the UI thread.
             _port.DataReceived += DataReceivedEventHandler;
 
-            _readPos = 0;
+            lock (_recvBuf)
+            {
+                _recvBuf.Clear();
+                _readPos = 0;
+            }
         }
 
         public void Close()
@@ -71,8 +75,11 @@ namespace SOLTATRO
         /// </summary>
         public void Read(byte[] buffer, int offset, int count)
         {
-            _recvBuf.CopyTo(_readPos, buffer, offset, count);
-            _readPos += count;
+            lock (_recvBuf)
+            {
+                _recvBuf.CopyTo(_readPos, buffer, offset, count);
+                _readPos += count;
+            }
         }
 
         /// <summary>
@@ -83,8 +90,11 @@ namespace SOLTATRO
         {
             _port.DiscardInBuffer();
             _port.DiscardOutBuffer();
-            _recvBuf.Clear();
-            _readPos = 0;
+            lock (_recvBuf)
+            {
+                _recvBuf.Clear();
+                _readPos = 0;
+            }
         }
 
         private void DataReceivedEventHandler(object sender, SerialDataReceivedEventArgs e)

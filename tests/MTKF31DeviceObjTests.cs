@@ -116,6 +116,21 @@ namespace SOLTATRO.Tests
             Assert.Equal(0x3130, ret);
             Assert.Equal("FW error: 10", MTKF31DeviceObj.err2str(ret));
         }
+
+        [Fact]
+        public void ReopenedStreamRunsAtTheBaudRateAskedWithNoOldBytes()
+        {
+            USARTStream stream = new USARTStream();
+            stream.Open(_port, 9600);
+            CommunicationUtil.SendF31Command(stream, 0, new byte[] { 0x31, 0x30 });
+            stream.WaitBytesAvailable(13, 2000);    // the ACK and the 12-byte status reply
+            stream.Close();
+            stream.Open(_port, 19200);
+            Process stty = Process.Start(new ProcessStartInfo("stty", "-F " + _port + " speed") { UseShellExecute = false, RedirectStandardOutput = true });
+            Assert.Equal("19200", stty.StandardOutput.ReadToEnd().Trim());
+            Assert.Throws<TimeoutException>(() => stream.WaitBytesAvailable(1, 200));
+            stream.Close();
+        }
     }
 
     public class ErrorTests
