@@ -170,12 +170,9 @@ namespace SOLTATRO
             // Spaces are removed so "00 A4" style input works. What remains must be an even count
             // of hex digits.
             string APDUCommand = txtF31APDUCommand.Text.Replace(" ", "");
-            if (APDUCommand.Length % 2 != 0 || !APDUCommand.All(Uri.IsHexDigit))
-            {
-                MessageBox.Show("Enter an even count of hex digits", "C-APDU", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return;
-            }
             byte[] cmdBytes = StringToByteArray(APDUCommand);
+            if (cmdBytes == null)
+                return;
             byte[] rspBytes = null;
             int ret = _readerObj.ICCTransmitT0(cmdBytes, ref rspBytes);
             if (ret != 0)
@@ -225,6 +222,12 @@ namespace SOLTATRO
         }
         public byte[] StringToByteArray(string hex)
         {
+            // Anything but an even count of hex digits is reported here, and gives null.
+            if (hex.Length % 2 != 0 || !hex.All(Uri.IsHexDigit))
+            {
+                MessageBox.Show("Enter an even count of hex digits", "C-APDU", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return null;
+            }
             // Each even index starts a two-digit base-16 pair, so "0A1B" becomes { 0x0A, 0x1B }.
             return Enumerable.Range(0, hex.Length)
                              .Where(x => x % 2 == 0)
@@ -251,12 +254,9 @@ namespace SOLTATRO
         private void btnF31RFTransmit_Click(object sender, EventArgs e)
         {
             string APDUCommand = txtF31APDUCommand.Text.Replace(" ", "");
-            if (APDUCommand.Length % 2 != 0 || !APDUCommand.All(Uri.IsHexDigit))
-            {
-                MessageBox.Show("Enter an even count of hex digits", "C-APDU", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return;
-            }
             byte[] cmdBytes = StringToByteArray(APDUCommand);
+            if (cmdBytes == null)
+                return;
             byte[] rspBytes = null;
             // The input is handled the same way as the contact transmit, but sent to the
             // contactless card.
