@@ -57,7 +57,7 @@ namespace SOLTATRO
             this.btnF31Disconnect = new System.Windows.Forms.Button();
             this.btnF31Connect = new System.Windows.Forms.Button();
             this.btnF31EnableInsertion = new System.Windows.Forms.Button();
-            this.button1 = new System.Windows.Forms.Button();
+            this.btnF31ForbidInsertion = new System.Windows.Forms.Button();
             this.groupBox2.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -82,7 +82,7 @@ namespace SOLTATRO
             // 
             // groupBox2
             // 
-            this.groupBox2.Controls.Add(this.button1);
+            this.groupBox2.Controls.Add(this.btnF31ForbidInsertion);
             this.groupBox2.Controls.Add(this.btnF31EnableInsertion);
             this.groupBox2.Controls.Add(this.btnF31Eject);
             this.groupBox2.Controls.Add(this.btnF31RFTransmit);
@@ -342,15 +342,15 @@ namespace SOLTATRO
             this.btnF31EnableInsertion.UseVisualStyleBackColor = true;
             this.btnF31EnableInsertion.Click += new System.EventHandler(this.btnF31EnableInsertion_Click);
             // 
-            // button1
+            // btnF31ForbidInsertion
             // 
-            this.button1.Location = new System.Drawing.Point(609, 31);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(262, 40);
-            this.button1.TabIndex = 38;
-            this.button1.Text = "Forbid Insert";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.btnF31ForbidInsertion.Location = new System.Drawing.Point(609, 31);
+            this.btnF31ForbidInsertion.Name = "btnF31ForbidInsertion";
+            this.btnF31ForbidInsertion.Size = new System.Drawing.Size(262, 40);
+            this.btnF31ForbidInsertion.TabIndex = 38;
+            this.btnF31ForbidInsertion.Text = "Forbid Insert";
+            this.btnF31ForbidInsertion.UseVisualStyleBackColor = true;
+            this.btnF31ForbidInsertion.Click += new System.EventHandler(this.btnF31ForbidInsertion_Click);
             // 
             // Form1
             // 
@@ -405,7 +405,7 @@ namespace SOLTATRO
         private Button btnF31RFTransmit;
         private Button btnF31RFDeactivate;
         private Button btnF31Eject;
-        private Button button1;
+        private Button btnF31ForbidInsertion;
         private Button btnF31EnableInsertion;
     }
 }

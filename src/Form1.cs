@@ -199,7 +199,7 @@ namespace SOLTATRO
             btnF31ResetRetain.Enabled = connected;
             btnF31Status.Enabled = connected;
             btnF31EnableInsertion.Enabled = connected;
-            button1.Enabled = connected;
+            btnF31ForbidInsertion.Enabled = connected;
             
             btnF31Dispense.Enabled = connected;
             btnF31Eject.Enabled = connected;
@@ -285,9 +285,8 @@ namespace SOLTATRO
                 ReportF31Error(ret);
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnF31ForbidInsertion_Click(object sender, EventArgs e)
         {
-            // button1 is the "Forbid Insert" button. It passes false to block card insertion.
             int ret = _readerObj.AllowInsertion(false);
             if (ret != 0)
                 ReportF31Error(ret);
