@@ -37,7 +37,7 @@ namespace SOLTATRO
         private void btnF31Connect_Click(object sender, EventArgs e)
         {
             string portName = cboF31Ports.SelectedItem?.ToString();
-            int ret = _readerObj.Connect(portName, 0/*baudrate*/);
+            int ret = _readerObj.Connect(portName, 0/*address*/);
             // Every device call returns zero on success. Any other value is a code passed to
             // ReportF31Error.
             if (ret == 0)
@@ -144,9 +144,9 @@ namespace SOLTATRO
 
         private void btnF31ICCPowerOn_Click(object sender, EventArgs e)
         {
-            bool hasICC = false;
+            bool isT0 = false;
             byte[] atr = null;
-            int ret = _readerObj.ICCPowerOn(ref hasICC, ref atr);
+            int ret = _readerObj.ICCPowerOn(ref isT0, ref atr);
             if (ret != 0)
                 ReportF31Error(ret);
             else
@@ -238,10 +238,10 @@ namespace SOLTATRO
 
         private void btnF31RFActivate_Click(object sender, EventArgs e)
         {
-            bool hasRF = false;
+            bool isTypeA = false;
             byte[] atqa = null;
             // The ATR box is reused here to show the ATQA bytes of the contactless card.
-            int ret = _readerObj.RFActivate(ref hasRF, ref atqa);
+            int ret = _readerObj.RFActivate(ref isTypeA, ref atqa);
             if (ret != 0)
                 ReportF31Error(ret);
             else

@@ -22,7 +22,7 @@ namespace SOLTATRO.Tests
                 Path.Combine(Path.GetDirectoryName(typeof(MTKF31DeviceObjTests).Assembly.Location), "F31Device.exe") + " " + _port) { UseShellExecute = false });
             for (int i = 0; i < 100 && !File.Exists(_port); i++)
                 Thread.Sleep(50);
-            int ret = _reader.Connect(_port, 0/*baudrate*/);
+            int ret = _reader.Connect(_port, 0/*address*/);
             if (ret != 0)
                 _device.Kill();    // xunit calls no Dispose when the constructor fails
             Assert.Equal(0, ret);
