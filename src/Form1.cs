@@ -179,9 +179,8 @@ namespace SOLTATRO
                 ReportF31Error(ret);
             else
             {
-                string atrText = BitConverter.ToString(rspBytes);
-                APDUCommand = atrText.Replace("-", "");
-                txtF31APDUResponse.Text = APDUCommand;
+                string rspText = BitConverter.ToString(rspBytes);
+                txtF31APDUResponse.Text = rspText.Replace("-", "");
             }
         }
         #region Utility
@@ -265,9 +264,8 @@ namespace SOLTATRO
                 ReportF31Error(ret);
             else
             {
-                string atrText = BitConverter.ToString(rspBytes);
-                APDUCommand = atrText.Replace("-", "");
-                txtF31APDUResponse.Text = APDUCommand;
+                string rspText = BitConverter.ToString(rspBytes);
+                txtF31APDUResponse.Text = rspText.Replace("-", "");
             }
         }
 
